@@ -138,7 +138,7 @@ public static class Input
 
     public static float GetAxisRaw(string axisName) => axisName == "Horizontal" ? Key("d") - Key("a") : Key("w") - Key("s");
 
-    static int Key(string name) => held.Contains(name) ? 1 : 0;
+    static int Key(string name) => GetKey(name) ? 1 : 0;
 }
 
 public static class Debug
