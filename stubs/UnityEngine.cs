@@ -174,8 +174,9 @@ public static class Engine
     public static void Step()
     {
         Time.time = ++frames * Time.deltaTime;
-        Send(All<MonoBehaviour>().Where(started.Add), "Start");
-        Send(All<MonoBehaviour>(), "FixedUpdate");
+        var behaviours = All<MonoBehaviour>();
+        Send(behaviours.Where(started.Add), "Start");
+        Send(behaviours, "FixedUpdate");
         foreach (var body in All<Rigidbody2D>())
         {
             body.transform.position.x += body.velocity.x * Time.deltaTime;
@@ -188,7 +189,7 @@ public static class Engine
             Send(a.gameObject.components.OfType<MonoBehaviour>(), "OnTriggerEnter2D", b);
         }
         contacts = touching;
-        Send(All<MonoBehaviour>(), "Update");
+        Send(behaviours, "Update");
         foreach (var wait in waits.Where(w => w.until <= Time.time + 0.001f).ToList())
         {
             waits.Remove(wait);
