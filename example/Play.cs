@@ -1,4 +1,4 @@
-// The start: builds the two scenes as the editor would, then plays them from typed keys.
+// The start: builds the scenes as the editor would and plays them from typed keys.
 using System;
 using System.Linq;
 using TMPro;
@@ -18,8 +18,8 @@ public static class Play
         {
             var hp = new GameObject("hp", typeof(TMP_Text)).GetComponent<TMP_Text>();
             hp.text = "10/10";
-            var soul = new GameObject("soul", typeof(BoxCollider2D), typeof(Battlemovement), typeof(HPmanager));
-            soul.GetComponent<HPmanager>().hpcount = hp;
+            var soul = new GameObject("soul", typeof(BoxCollider2D), typeof(Battlemovement), typeof(HP_manager));
+            soul.GetComponent<HP_manager>().hpcount = hp;
             var attack = new GameObject("enemy", typeof(attacks)).GetComponent<attacks>();
             attack.fireball = new GameObject("fireball", typeof(BoxCollider2D), typeof(movefireball));
             attack.groundfire = new GameObject("groundfire", typeof(SpriteRenderer), typeof(BoxCollider2D), typeof(groundfireactivator));
@@ -36,7 +36,7 @@ public static class Play
         for (int line = 1; !Application.hasQuit && Console.ReadLine() is string keys; line++)
         {
             Input.held = keys;
-            while (!Application.hasQuit && Time.time < line * 0.25f - 0.001f)
+            while (Time.time < line * 0.25f - 0.001f)
             {
                 Engine.Step();
             }

@@ -1,4 +1,4 @@
-// A plain stand-in for the Unity engine: the members that the scripts and the start call, and one frame of its loop.
+// A plain stand-in for the Unity engine: the members the scripts call, and one frame of its loop.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -42,7 +42,6 @@ public class Object
         return copy;
     }
 
-    // The first call counts.
     public static void Destroy(GameObject obj, float t) => obj.destroyAt ??= Time.time + t;
 }
 
@@ -153,7 +152,6 @@ public static class Application
     public static void Quit() => hasQuit = true;
 }
 
-// The host's side.
 public static class Engine
 {
     public static Dictionary<string, Func<GameObject[]>> scenes = new();

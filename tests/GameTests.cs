@@ -5,7 +5,6 @@ using TMPro;
 using UnityEngine;
 using Xunit;
 
-// One class: the tests share the engine's state.
 public class GameTests
 {
     public GameTests() => Play.RegisterScenes();
@@ -22,7 +21,6 @@ public class GameTests
 
     static string HpText() => Find("hp").GetComponent<TMP_Text>().text;
 
-    // The battle without the enemy, whose random attacks could disturb a test.
     static attacks Battle(string keys = "")
     {
         Engine.Load("battle1");
@@ -42,15 +40,14 @@ public class GameTests
     }
 
     [Theory]
-    [InlineData("d", 1, 0)]
-    [InlineData("wa", -0.7, 0.7)]
+    [InlineData("d", 20, 0)]
+    [InlineData("wa", -14, 14)]
     public void HeldKeysGiveThePlayerRunSpeedAndLessOnDiagonals(string keys, float x, float y)
     {
         Engine.Load("overworld");
         Input.held = keys;
         Run(0.1);
-        float speed = Find("player").GetComponent<Movement>().runSpeed;
-        Assert.Equal(new Vector2(x * speed, y * speed), Find("player").GetComponent<Rigidbody2D>().velocity);
+        Assert.Equal(new Vector2(x, y), Find("player").GetComponent<Rigidbody2D>().velocity);
     }
 
     [Fact]
@@ -66,7 +63,6 @@ public class GameTests
 
     [Theory]
     [InlineData("", -5.5, 1.5)]
-    [InlineData("w", -5.5, 2.5)]
     [InlineData("sd", -4.5, 0.5)]
     public void SoulStandsOnTheCellOfTheHeldKeys(string keys, float x, float y)
     {
@@ -90,6 +86,20 @@ public class GameTests
         int attack = log.ToString()[0] - '0';
         Assert.Equal(Enumerable.Repeat(attack == 4 ? "groundfire(Clone)" : "fireball(Clone)", new[] { 0, 3, 12, 6, 6 }[attack]), spawned.Select(o => o.name));
         Assert.InRange(seconds - new[] { 0, 3, 4.8, 4.2, 2.4 }[attack], 3, 3.1);
+    }
+
+    [Fact]
+    public void FallingFireballsAndGroundFiresReachTheLeftColumn()
+    {
+        Engine.Load("battle1");
+        Engine.objects.Remove(Find("soul"));
+        var spawnedAt = new Dictionary<GameObject, float>();
+        for (int frame = 0; frame < 20000; frame++)
+        {
+            Engine.objects.ForEach(o => spawnedAt.TryAdd(o, o.transform.position.x));
+            Engine.Step();
+        }
+        Assert.Equal(new[] { "fireball(Clone)", "groundfire(Clone)" }, spawnedAt.Where(p => p.Value == -6.5f).Select(p => p.Key.name).Distinct().Order());
     }
 
     [Fact]

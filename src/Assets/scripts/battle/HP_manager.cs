@@ -2,7 +2,7 @@ using UnityEngine;
 using TMPro;
 using UnityEngine.SceneManagement;
 
-public class HPmanager : MonoBehaviour
+public class HP_manager : MonoBehaviour
 {
     public TMP_Text hpcount;
     public int hp = 10;

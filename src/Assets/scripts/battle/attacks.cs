@@ -64,7 +64,7 @@ public class attacks : MonoBehaviour
         {
             for (int i = 0; i < 6; i++)
             {
-                float horizontalspawn = Random.Range(-4, -6);
+                float horizontalspawn = Random.Range(-6, -3);
                 horizontalspawn = horizontalspawn - 0.5f;
                 spawner.transform.position = new Vector3(horizontalspawn, 5, 0);
                 spawner.transform.rotation = Quaternion.Euler(0, 0, 90);
@@ -80,7 +80,7 @@ public class attacks : MonoBehaviour
             for (int i = 0; i < 6; i++)
             {
                 float spawnlocation3 = Random.Range(0, 3);
-                float horizontalspawn2 = Random.Range(-4, -6);
+                float horizontalspawn2 = Random.Range(-6, -3);
                 spawnlocation3 = spawnlocation3 + 0.5f;
                 horizontalspawn2 = horizontalspawn2 - 0.5f;
                 spawner.transform.position = new Vector3(horizontalspawn2, spawnlocation3, 0);
