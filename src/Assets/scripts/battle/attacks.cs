@@ -49,13 +49,13 @@ public class attacks : MonoBehaviour
         {
             for (int i = 0; i < 12; i++)
             {
-               float spawnlocation2 = Random.Range(0, 3);
-                spawnlocation2 = spawnlocation2 + 0.5f;
-                spawner.transform.position = new Vector3(6.5f, spawnlocation2, 0);
+               float spawnlocation = Random.Range(0, 3);
+                spawnlocation = spawnlocation + 0.5f;
+                spawner.transform.position = new Vector3(6.5f, spawnlocation, 0);
                 spawner.transform.rotation = Quaternion.Euler(0, 0, 0);
-                GameObject attackobject2 = Instantiate(fireball);
-                attackobject2.transform.position = spawner.transform.position;
-                attackobject2.transform.rotation = spawner.transform.rotation;
+                GameObject attackobject = Instantiate(fireball);
+                attackobject.transform.position = spawner.transform.position;
+                attackobject.transform.rotation = spawner.transform.rotation;
 
                 yield return new WaitForSeconds(0.4f);
             }
@@ -79,11 +79,11 @@ public class attacks : MonoBehaviour
         {
             for (int i = 0; i < 6; i++)
             {
-                float spawnlocation3 = Random.Range(0, 3);
-                float horizontalspawn2 = Random.Range(-6, -3);
-                spawnlocation3 = spawnlocation3 + 0.5f;
-                horizontalspawn2 = horizontalspawn2 - 0.5f;
-                spawner.transform.position = new Vector3(horizontalspawn2, spawnlocation3, 0);
+                float spawnlocation = Random.Range(0, 3);
+                float horizontalspawn = Random.Range(-6, -3);
+                spawnlocation = spawnlocation + 0.5f;
+                horizontalspawn = horizontalspawn - 0.5f;
+                spawner.transform.position = new Vector3(horizontalspawn, spawnlocation, 0);
                 spawner.transform.rotation = Quaternion.Euler(0, 0, 0);
                 GameObject groundfireobject = Instantiate(groundfire);
                 groundfireobject.transform.position = spawner.transform.position;
