@@ -1,4 +1,4 @@
-// The start: builds the scenes as the editor would and plays them from typed keys.
+// Builds the scenes as the editor would and plays them from typed keys.
 using System;
 using System.Linq;
 using TMPro;
